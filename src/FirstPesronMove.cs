@@ -9,7 +9,7 @@ public class FirstPesronMove : MonoBehaviour {
     float camHeight = 2.0f; 
 	// Use this for initialization
 	void Start () {
-	
+		m_camTransform = transform.Find ("MainCamera_F");
 	}
 	
 	// Update is called once per frame
@@ -23,7 +23,6 @@ public class FirstPesronMove : MonoBehaviour {
         Vector3 v = transform.position;
         v.y += camHeight;
 
-        // m_camTransform is never assigned here, so this needs it set before FixedUpdate runs.
         m_camTransform.position = v;
 
     }

@@ -363,12 +363,12 @@ public class GUIManager : MonoBehaviour
 				}
 		}
 		/// <summary>
-		/// GUIText is created with new and not through AddComponent, so it has no attached
-		/// transform.
+		/// The GUIText is added to a new GameObject, which is placed at the first-person
+		/// visitor's position.
 		/// </summary>
 		public void ShowFont ()
 		{
-		GUIText gui = new GUIText ();
+		GUIText gui = new GameObject ().AddComponent<GUIText> ();
 
 		gui.text = "ceshishishdidhfsdfsd";
 		gui.transform.position = FirstPersonControl.GetInstance().GetPersonPositon();

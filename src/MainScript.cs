@@ -135,6 +135,7 @@ public class MainScript : MonoBehaviour {
 			// build settings must match floor numbers.
 			asyncLoadingFloor=Application.LoadLevelAsync(floor);
 			yield return asyncLoadingFloor;		
+			isAgentStart=true;
 		}
 
 	// Update is called once per frame

@@ -222,6 +222,7 @@ public class NavigationControl:MonoBehaviour
         {
             arrowCount = (int)(pathDis / 12);
         }
+        StartCoroutine(CreateNavArrow(NavigationLine, Mat, arrowCount));
 
 
         //创建导航

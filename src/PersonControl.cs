@@ -107,5 +107,7 @@ public class PersonControl : MonoBehaviour
 
     public void StopNavigation()
     {
+        PersonNavLocation = Vector3.zero;
+        m_agent.ResetPath();
     }
 }
