@@ -7,13 +7,10 @@ using UnityEngine;
 /// </summary>
 public static class GuideScene
 {
-	static readonly List<GameObject> roots = new List<GameObject>();
-
 	static GameObject Make(string name, GameObject parent = null, Vector3 position = default(Vector3), string tag = "Untagged")
 	{
 		GameObject go = new GameObject(name) { tag = tag };
-		if (parent == null) roots.Add(go);
-		else go.transform.parent = parent.transform;
+		if (parent != null) go.transform.parent = parent.transform;
 		go.transform.position = position;
 		return go;
 	}
@@ -30,7 +27,6 @@ public static class GuideScene
 			int floor = n;
 			Application.RegisterLevel(floor, () => BuildFloor(floor));
 		}
-		roots.Clear();
 
 		GameObject lightItem = Make("Light");
 		lightItem.AddComponent<InfiniteRunnerStarterPackUtility>();
@@ -180,7 +176,7 @@ public static class GuideScene
 		threeMain.personObject = person3rd;
 
 		// Everything of the main scene lives on through the floor loads.
-		foreach (GameObject root in roots) Object.DontDestroyOnLoad(root);
+		foreach (GameObject go in Engine.ActiveObjects(true)) Object.DontDestroyOnLoad(go);
 	}
 
 	/// <summary>
