@@ -112,7 +112,14 @@ namespace UnityEngine
 
 	public sealed class CharacterController : Collider
 	{
-		public void Move(Vector3 motion) { transform.position += motion; }
+		/// <summary>Moves by motion, but stands on the top of a box collider under the object.</summary>
+		public void Move(Vector3 motion)
+		{
+			RaycastHit hit;
+			if (motion.y < 0 && Physics.Raycast(new Ray(transform.position, new Vector3(0, -1, 0)), out hit))
+				motion.y = Mathf.Max(motion.y, hit.point.y - transform.position.y);
+			transform.position += motion;
+		}
 	}
 
 	public class PlayerPrefs { }

@@ -15,14 +15,14 @@ public class Spline : MonoBehaviour
 		get { return transform.children.Where(c => c.GetComponent<SplineAnimator>() == null).Select(c => c.position).ToList(); }
 	}
 
-	/// <summary>The point at that distance along the polyline through the nodes.</summary>
-	internal Vector3 PointAt(float distance, bool loop)
+	/// <summary>The point at that share of the length along the polyline through the nodes.</summary>
+	internal Vector3 PointAt(float share, bool loop)
 	{
 		List<Vector3> nodes = Nodes;
 		if (nodes.Count == 0) return transform.position;
 		float length = 0;
 		for (int i = 1; i < nodes.Count; i++) length += Vector3.Distance(nodes[i - 1], nodes[i]);
-		distance = loop && length > 0 ? distance % length : Mathf.Clamp(distance, 0, length);
+		float distance = (loop ? share % 1 : Mathf.Clamp(share, 0, 1)) * length;
 		for (int i = 1; i < nodes.Count; i++)
 		{
 			float segment = Vector3.Distance(nodes[i - 1], nodes[i]);
@@ -40,7 +40,7 @@ public class SplineAnimator : MonoBehaviour
 	public float speed;
 	float passed;
 
-	/// <summary>Moves speed units a second along the spline, from its first node; Loop starts it over.</summary>
+	/// <summary>Moves speed of the spline's length a second along it, from its first node; Loop starts it over.</summary>
 	void Update()
 	{
 		if (spline == null) return;

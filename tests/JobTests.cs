@@ -108,6 +108,10 @@ public class JobTests : GuideMapTest
 		Frames(300);
 		Near(new Vector3(20, 0, -25), PersonControl.GetInstance().GetPersonPosition());
 		Assert.Equal(1 + 3, Arrows(route));
+		Vector3 start = new Vector3(10, 3, -10);
+		Vector3[] arrows = route.transform.Cast<Transform>().Where(c => c.name == "Arrow(Clone)").Select(c => c.position).ToArray();
+		Assert.True(arrows.Max(a => Vector3.Distance(start, a)) > 6);
+		Assert.All(arrows, a => Assert.Single(arrows, b => Vector3.Distance(a, b) < 1));
 		Click("FindLift");
 		Assert.Single(GameObject.FindGameObjectsWithTag("NavLine"));
 		Frames(600);
@@ -174,6 +178,7 @@ public class JobTests : GuideMapTest
 		keys.SendMessage("forward");
 		Frames(10);
 		Assert.True(figure.position.z > startZ + 0.3f);
+		Assert.Equal(0, figure.position.y);
 		Near(figure.position + new Vector3(0, 2, 0), Find("MainCamera_F").transform.position, 0.1f);
 		keys.SendMessage("left");
 		Frames(10);
@@ -184,6 +189,7 @@ public class JobTests : GuideMapTest
 		Vector3 stopped = figure.position;
 		Frames(5);
 		Assert.Equal(stopped, figure.position);
+		Assert.Equal(0, figure.position.y);
 	}
 
 	[Fact]
