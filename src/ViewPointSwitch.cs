@@ -49,12 +49,14 @@ public class ViewPointSwitch : MonoBehaviour
         {          
             onActiveFalse();
             cam_1fs.SetActive(true);
+            GUIManager.instance.showGUI(GUIStates.DireKeyOpen);
             isChangedRole = false;
         }
         if (Input.GetKey(KeyCode.O) || (role==3 && isChangedRole))
         {
             onActiveFalse();
             cam_3rd.SetActive(true);
+            GUIManager.instance.showGUI(GUIStates.DireKeyClose);
             isChangedRole = false;
         }
         if (isChangedTextLayerDisplay)

@@ -18,7 +18,7 @@ public class JobTests : GuideMapTest
 	}
 
 	[Fact]
-	public void MenuOpensAndClosesAndDirectionKeysShowAndHide()
+	public void MenuOpensAndCloses()
 	{
 		GUIManager gui = GUIManager.instance;
 		Animator menu = gui.menuPanel.GetComponent<Animator>();
@@ -29,10 +29,6 @@ public class JobTests : GuideMapTest
 		Assert.Equal(-1, menu.speed);
 		Assert.Equal(0, menu.playedState);
 		Assert.False(gui.isMenuOpen);
-		gui.showGUI(GUIStates.DireKeyOpen);
-		Assert.True(gui.direKeyPanel.activeSelf);
-		gui.showGUI(GUIStates.DireKeyClose);
-		Assert.False(gui.direKeyPanel.activeSelf);
 	}
 
 	[Fact]
@@ -157,16 +153,22 @@ public class JobTests : GuideMapTest
 	}
 
 	[Fact]
-	public void KeysAndRoleButtonSwitchTheView()
+	public void KeysAndRoleButtonSwitchTheViewAndTheDirectionKeys()
 	{
+		GameObject keys = GUIManager.instance.direKeyPanel;
 		Input.PressKey(KeyCode.P);
 		Frames(1);
 		Assert.Equal("MainCamera_F", Camera.main.name);
+		Assert.True(keys.activeSelf);
+		Assert.Equal(1, keys.GetComponent<Animator>().speed);
 		Input.PressKey(KeyCode.O);
 		Frames(1);
 		Assert.Equal("MainCamera_T", Camera.main.name);
+		Assert.False(keys.activeSelf);
+		Assert.Equal(-1, keys.GetComponent<Animator>().speed);
 		Click("RoleFirst");
 		Assert.Equal("MainCamera_F", Camera.main.name);
+		Assert.True(keys.activeSelf);
 	}
 
 	[Fact]
