@@ -58,7 +58,11 @@ public abstract class GuideMapTest
 
 	protected static GameObject Route() { return GameObject.FindGameObjectWithTag("NavLine"); }
 
-	protected static int Arrows(GameObject parent) { return parent.transform.Cast<Transform>().Count(c => c.name == "Arrow(Clone)"); }
+	/// <summary>Where the route's arrows under parent stand.</summary>
+	protected static Vector3[] Arrows(GameObject parent)
+	{
+		return parent.transform.Cast<Transform>().Where(c => c.name == "Arrow(Clone)").Select(c => c.position).ToArray();
+	}
 
 	protected static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
 	{

@@ -100,12 +100,12 @@ public class JobTests : GuideMapTest
 		Click("FindWashRoom");
 		GameObject route = Route();
 		Assert.Equal(new[] { "1", "2" }, route.transform.Cast<Transform>().Select(c => c.name).Where(n => n != "Arrow(Clone)"));
-		Assert.Equal(2, Arrows(route));
+		Assert.Equal(2, Arrows(route).Length);
 		Frames(300);
 		Near(new Vector3(20, 0, -25), PersonControl.GetInstance().GetPersonPosition());
-		Assert.Equal(1 + 3, Arrows(route));
+		Assert.Equal(1 + 3, Arrows(route).Length);
 		Vector3 start = new Vector3(10, 3, -10);
-		Vector3[] arrows = route.transform.Cast<Transform>().Where(c => c.name == "Arrow(Clone)").Select(c => c.position).ToArray();
+		Vector3[] arrows = Arrows(route);
 		Assert.True(arrows.Max(a => Vector3.Distance(start, a)) > 6);
 		Assert.All(arrows, a => Assert.Single(arrows, b => Vector3.Distance(a, b) < 1));
 		Click("FindLift");
@@ -242,7 +242,7 @@ public class JobTests : GuideMapTest
 		LineManger.GetInstance().DrawLine(path);
 		GameObject line = Find("Line");
 		Assert.Equal(path.corners, line.GetComponent<LineRenderer>().positions);
-		Assert.Equal(2, Arrows(line));
+		Assert.Equal(2, Arrows(line).Length);
 	}
 
 	[Fact]

@@ -66,7 +66,7 @@ public class RuleTests : GuideMapTest
 		NavigationControl navigation = NavigationControl.GetInstance();
 		navigation.DrawNavLine(navigation.GetNavData(new Vector3(-30, 0, 0), new Vector3(30, 0, 0)));
 		Frames(400);
-		Assert.Equal(1 + 5, Arrows(Route()));
+		Assert.Equal(1 + 5, Arrows(Route()).Length);
 	}
 
 	[Fact]
