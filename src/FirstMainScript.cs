@@ -72,9 +72,6 @@ public class FirstMainScript : MonoBehaviour
 							personObject.SetActive(false);
 						}
 			
-						// This activation runs after the branch above, so the person is always
-						// active whatever that branch chose.
-						personObject.SetActive (true);
 				}  
 				// A zero vector means no placement. A visitor placed exactly at the origin is
 				// therefore not moved.

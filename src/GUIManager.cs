@@ -113,7 +113,7 @@ public class GUIManager : MonoBehaviour
 						foAnimator.Play (0); 
 						break;
 				case GUIStates.DireKeyClose:
-						direKeyPanel.SetActive (false);
+						direKeyPanel.SetActive (true);
 						Animator foAnimatorr = direKeyPanel.GetComponent<Animator> ();
 						foAnimatorr.speed = -1;
 						foAnimatorr.Play (0);

@@ -254,7 +254,7 @@ public class NavigationControl:MonoBehaviour
     /// </summary>
     private IEnumerator CreateNavArrow(Transform NavigationLine, Material Mat, int arrowCount)
     {
-        for (int i = 0; i < arrowCount; i++)
+        for (int i = 0; i < arrowCount && NavigationLine != null; i++)
         {
             //创建导航
             Transform NavigationArrow = (Instantiate(Resources.Load("Arrow")) as GameObject).transform;
@@ -301,10 +301,9 @@ public class NavigationControl:MonoBehaviour
     /// </summary>
     public void StopPersonNavgation()
     {
-        // Removes only the first object tagged NavLine. DestroyImmediate makes sure a search later
-        // in the same frame no longer finds it.
-        GameObject currentNavGameobj = GameObject.FindGameObjectWithTag("NavLine");
-        if (null != currentNavGameobj)
+        // Removes every object tagged NavLine, as a route to another floor draws two.
+        // DestroyImmediate makes sure a search later in the same frame no longer finds them.
+        foreach (GameObject currentNavGameobj in GameObject.FindGameObjectsWithTag("NavLine"))
             DestroyImmediate(currentNavGameobj);
     }
 }

@@ -57,7 +57,7 @@ public class RolePath : MonoBehaviour
 
     private void MovedOnGround()
     {
-        NavMeshPath path = null;
+        NavMeshPath path = NavigationControl.GetInstance().GetNavData(trailReference.transform.position, roadEndPos);
         int num = path.corners.Length;
         Debug.Log("coreners-num" + num);
         for (int i = 0; i < num; i++)
@@ -65,7 +65,7 @@ public class RolePath : MonoBehaviour
             Vector3 p = path.corners[i];
             Vector3 screenP = Camera.main.WorldToScreenPoint(path.corners[i]);
             RaycastHit hit;
-            if (Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(p.x, p.y, p.z)), out hit, float.MaxValue, 1))
+            if (Physics.Raycast(Camera.main.ScreenPointToRay(screenP), out hit, float.MaxValue, 1))
             {
                 trailReference.transform.position = hit.point;
             }

@@ -91,7 +91,6 @@ public class ThreeMainScript : MonoBehaviour
             {
                 personObject.SetActive(false);
             }
-            personObject.SetActive(true);
         }
 
         // The default (origin) means "keep the current place", so a spawn exactly at the origin

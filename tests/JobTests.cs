@@ -109,9 +109,11 @@ public class JobTests : GuideMapTest
 		Assert.True(arrows.Max(a => Vector3.Distance(start, a)) > 6);
 		Assert.All(arrows, a => Assert.Single(arrows, b => Vector3.Distance(a, b) < 1));
 		Click("FindLift");
+		Click("FindLift");
 		Assert.Single(GameObject.FindGameObjectsWithTag("NavLine"));
 		Frames(600);
 		Near(new Vector3(0, 0, 5), PersonControl.GetInstance().GetPersonPosition());
+		Assert.Equal(1 + 3, Engine.ActiveObjects().Count(g => g.name == "Arrow(Clone)"));
 	}
 
 	[Fact]
@@ -164,7 +166,7 @@ public class JobTests : GuideMapTest
 		Input.PressKey(KeyCode.O);
 		Frames(1);
 		Assert.Equal("MainCamera_T", Camera.main.name);
-		Assert.False(keys.activeSelf);
+		Assert.True(keys.activeSelf);
 		Assert.Equal(-1, keys.GetComponent<Animator>().speed);
 		Click("RoleFirst");
 		Assert.Equal("MainCamera_F", Camera.main.name);
@@ -246,10 +248,15 @@ public class JobTests : GuideMapTest
 	}
 
 	[Fact]
-	public void RoadStartPutsTheTrailOnTheGroundUnderAScreenPoint()
+	public void RoadStartPutsTheTrailUnderAScreenPointAndTheSelectedRoleTakesItToTheRoadEnd()
 	{
-		RolePath.GetInstance().SetRoadStartPosition(OnScreen(new Vector3(20, 0, -30)));
+		RolePath role = RolePath.GetInstance();
+		role.SetRoadStartPosition(OnScreen(new Vector3(20, 0, -30)));
 		Near(new Vector3(20, 0, -30), Find("Trail").transform.position, 0.05f);
+		role.SetRoadEndtPosition(new Vector3(-20, 0, 10));
+		role.playerSelected = true;
+		Frames(1);
+		Near(new Vector3(-20, 0, 10), Find("Trail").transform.position, 0.05f);
 	}
 
 	[Fact]
@@ -282,6 +289,10 @@ public class JobTests : GuideMapTest
 		float height = figure.position.y;
 		Frames(10);
 		Assert.True(figure.position.y > height);
+		first.StartCoroutine(first.OnLoadFloor(5, Vector3.zero));
+		three.StartCoroutine(three.OnLoadFloor(7, Vector3.zero));
+		Assert.False(Find("Person_1st").activeSelf);
+		Assert.False(figure.gameObject.activeSelf);
 	}
 
 	[Fact]
