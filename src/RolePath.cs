@@ -62,7 +62,6 @@ public class RolePath : MonoBehaviour
         Debug.Log("coreners-num" + num);
         for (int i = 0; i < num; i++)
         {
-            Vector3 p = path.corners[i];
             Vector3 screenP = Camera.main.WorldToScreenPoint(path.corners[i]);
             RaycastHit hit;
             if (Physics.Raycast(Camera.main.ScreenPointToRay(screenP), out hit, float.MaxValue, 1))
